@@ -171,8 +171,8 @@ namespace Ixrario
             retVal = retVal.Replace(prefix + TextCodec.DecodeBase64("TQBNAA=="), strDate[6]).Replace(prefix + TextCodec.DecodeBase64("TQA="), strDate[1]); //月份
             retVal = retVal.Replace(prefix + TextCodec.DecodeBase64("ZABkAA=="), strDate[7]).Replace(prefix + TextCodec.DecodeBase64("ZAA="), strDate[2]); //日期
             retVal = retVal.Replace(prefix + TextCodec.DecodeBase64("aABoAA=="), strDate[8]).Replace(prefix + TextCodec.DecodeBase64("aAA="), strDate[3]); //小时
-            retVal = retVal.Replace(prefix + TextCodec.DecodeBase64(""), strDate[9]).Replace(prefix + TextCodec.DecodeBase64("bQA="), strDate[4]); //分钟
-            retVal = retVal.Replace(prefix + TextCodec.DecodeBase64(""), strDate[10]).Replace(prefix + TextCodec.DecodeBase64("cwA="), strDate[5]); //秒数
+            retVal = retVal.Replace(prefix + TextCodec.DecodeBase64("bQBtAA=="), strDate[9]).Replace(prefix + TextCodec.DecodeBase64("bQA="), strDate[4]); //分钟
+            retVal = retVal.Replace(prefix + TextCodec.DecodeBase64("cwBzAA=="), strDate[10]).Replace(prefix + TextCodec.DecodeBase64("cwA="), strDate[5]); //秒数
 				
 			return retVal;
 		}

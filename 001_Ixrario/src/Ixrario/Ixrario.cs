@@ -175,7 +175,7 @@ namespace O6UX2nZQiC6gIt4ZG3
     /// Converts between the general ADO.NET DbType and the SQL Server SqlDbType by letting
     /// SqlParameter perform the mapping, so the conversion table always matches the provider's own.
     /// </summary>
-    internal class SqlDbHandler : DbHandler<SqlConnection, SqlCommand, SqlDataAdapter, SqlParameter>
+    internal class SqlServerHandler : DbHandler<SqlConnection, SqlCommand, SqlDataAdapter, SqlParameter>
     {
         // Methods
         public static SqlDbType ToSqlDbType(DbType n)

@@ -46,11 +46,28 @@ namespace LineReading
             }
         }
     }
+
+    /// <summary>
+    /// One line of the buffer: its bytes from offset, length long, terminators left out.
+    /// </summary>
+    internal sealed class LineSegment
+    {
+        private byte[] data;
+        private int offset;
+        private int length;
+
+        internal LineSegment(byte[] bytes, int offset, int length)
+        {
+            data = bytes;
+            this.offset = offset;
+            this.length = length;
+        }
+    }
 }
 
-namespace StringHelpers
+namespace Localization
 {
-    internal class StringCodec
+    internal class TextCodec
     {
         private static bool initialized;
         private static bool legacyPath = false;
@@ -72,7 +89,7 @@ namespace StringHelpers
             return rval;
         }
 
-        internal static string DecodeBase64Text(string s)
+        internal static string DecodeBase64(string s)
         {
             byte[] data = System.Convert.FromBase64String(s);
             // The bytes are read as UTF-16 little-endian, two per character.
@@ -118,7 +135,7 @@ namespace KdL9rsLYiYDFbNLRTIl
                     replaced = true;
                     // Decodes once and stores the result back into the base value, so later reads
                     // return the decoded text without decoding again.
-                    DescriptionValue = DescriptionDecoder.Decode(base.Description);
+                    DescriptionValue = Localization.TextCodec.DecodeBase64(base.Description);
                 }
 
                 return base.Description;

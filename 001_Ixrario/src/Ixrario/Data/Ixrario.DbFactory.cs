@@ -25,27 +25,27 @@ namespace Ixrario.Data {
 		/// 使用指定的数据库类型名称和配置并初始化类的新实例。
 		/// </summary>
 		/// <param name="provider">指定的数据库类型的名称。不能为空或空字符串。</param>
-		public DbFactory(string provider) { handler = CreateHandlerForProvider(provider); }
+		public DbFactory(string provider) { handler = CreateHandlerForProvider(provider); handler.Open(); }
 
 		/// <summary>
 		/// 使用指定的数据库类型名称和连接字符串初始化类的新实例。
 		/// </summary>
 		/// <param name="provider">指定的数据库类型的名称。不能为空或空字符串。</param>
 		/// <param name="connString">指定的数据库类型的连接字符串。</param>
-		public DbFactory(string provider, string connString) { handler = CreateHandlerForProviderWithConn(provider, connString); }
+		public DbFactory(string provider, string connString) { handler = CreateHandlerForProviderWithConn(provider, connString); handler.Open(); }
 
 		/// <summary>
 		/// 使用指定的数据库类型初始化类的新实例。
 		/// </summary>
 		/// <param name="provider">指定的数据库类型。</param>
-		public DbFactory(ConnectionType provider) { handler = CreateHandlerForType(provider); }
+		public DbFactory(ConnectionType provider) { handler = CreateHandlerForType(provider); handler.Open(); }
 
 		/// <summary>
 		/// 使用指定的数据库类型和连接字符串初始化类的新实例。
 		/// </summary>
 		/// <param name="provider">指定的数据库类型。</param>
 		/// <param name="connString">指定的数据库类型的连接字符串。</param>
-		public DbFactory(ConnectionType provider, string connString) { handler = CreateHandlerForTypeWithConn(provider, connString); }
+		public DbFactory(ConnectionType provider, string connString) { handler = CreateHandlerForTypeWithConn(provider, connString); handler.Open(); }
 
 		internal static IDbAccess CreateHandlerFromSettings() {
 			AppSettingsReader r = new AppSettingsReader();
