@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<div class="CreateUser">Create an account</div>

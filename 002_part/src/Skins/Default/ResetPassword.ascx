@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<div class="ResetPassword">Reset your password</div>
