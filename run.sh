@@ -53,6 +53,16 @@ start_site() {
 	echo "the site did not answer; see $RUN" >&2; return 1
 }
 
+# The SQL Server stand-in (stubs/tds) on 127.0.0.1:$TDS_PORT, over a fresh SQLite file.
+TDS_PORT=14330
+start_tds() {
+	mkdir -p "$ROOT/.run"
+	rm -f "$ROOT/.run/mssql.db"
+	python3 stubs/tds/server.py $TDS_PORT "$ROOT/.run/mssql.db" 2>"$ROOT/.run/tds.log" & TDS_PID=$!
+	for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$TDS_PORT) 2>/dev/null && return 0; sleep 0.2; done
+	echo "the SQL Server stand-in did not start; see .run/tds.log" >&2; return 1
+}
+
 stop_site() {
 	[ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
 	[ -f "$RUN/fastcgi.pid" ] && kill -- -"$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
@@ -63,8 +73,9 @@ case "${1:-test}" in
 test)
 	start_db
 	dotnet build -v q 002_part/Site.csproj
+	trap 'stop_site; kill ${TDS_PID:-} 2>/dev/null || true' EXIT
 	start_site
-	trap stop_site EXIT
+	start_tds
 	dotnet test tests/Ixrario.Tests
 	;;
 site)

@@ -83,25 +83,13 @@ namespace Ixrario.Tests
         [Fact]
         public void FactoryWithoutItsSettingNamesTheMissingKey()
         {
-            string config = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(config, "<configuration><appSettings><add key=\"DbConnectionString\" value=\"x\" /></appSettings></configuration>");
-            AppDomainSetup setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
-            AppDomain domain = AppDomain.CreateDomain("nosettings", null, setup);
-            try
-            {
-                domain.DoCallBack(OpenFromSettings);
-                Assert.Contains("DbProvider", (string)domain.GetData("error"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            Assert.Contains("DbProvider", Settings.RunWith(OpenFromSettings, "DbConnectionString", "x"));
         }
 
         static void OpenFromSettings()
         {
             try { new DbFactory(); }
-            catch (Exception ex) { AppDomain.CurrentDomain.SetData("error", ex.Message); }
+            catch (Exception ex) { Settings.Result = ex.Message; }
         }
 
         [Fact]
