@@ -63,6 +63,13 @@ start_tds() {
 	echo "the SQL Server stand-in did not start; see .run/tds.log" >&2; return 1
 }
 
+# The Oracle client stand-in (stubs/oci), built for this machine; Mono loads it as libclntsh.so.
+build_oci() {
+	mkdir -p "$ROOT/.run/oci"
+	gcc -shared -fPIC -O2 -o "$ROOT/.run/oci/libclntsh.so" stubs/oci/oci.c -lsqlite3
+	export LD_LIBRARY_PATH="$ROOT/.run/oci${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+}
+
 stop_site() {
 	[ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
 	[ -f "$RUN/fastcgi.pid" ] && kill -- -"$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
@@ -76,7 +83,10 @@ test)
 	trap 'stop_site; kill ${TDS_PID:-} 2>/dev/null || true' EXIT
 	start_site
 	start_tds
-	dotnet test tests/Ixrario.Tests
+	build_oci
+	dotnet build -v q tests/Ixrario.Tests
+	rm -f tests/Ixrario.Tests/bin/Debug/oracle.db
+	dotnet test --no-build tests/Ixrario.Tests
 	;;
 site)
 	dotnet build -v q 002_part/Site.csproj
