@@ -86,7 +86,8 @@ test)
 	build_oci
 	dotnet build -v q tests/Ixrario.Tests
 	rm -f tests/Ixrario.Tests/bin/Debug/oracle.db
-	dotnet test --no-build tests/Ixrario.Tests
+	dotnet test --no-build tests/Ixrario.Tests | tee "$ROOT/.run/test.log"
+	sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$ROOT/.run/test.log"
 	;;
 site)
 	dotnet build -v q 002_part/Site.csproj
