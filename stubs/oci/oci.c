@@ -41,7 +41,6 @@ struct handle {
 	/* statement */
 	char *sql;
 	sqlite3_stmt *stmt;
-	handle *error;
 	int pending, rows;
 	bind *binds;
 	define *defines;
@@ -321,7 +320,7 @@ static void date_text(const unsigned char *d, char *text)
 	sprintf(text, "%04d-%02d-%02d %02d:%02d:%02d", (d[0] - 100) * 100 + d[1] - 100, d[2], d[3], d[4] - 1, d[5] - 1, d[6] - 1);
 }
 
-static int bind_all(handle *s, sqlite3 *db)
+static void bind_all(handle *s)
 {
 	char text[32];
 	for (bind *b = s->binds; b; b = b->next) {
@@ -343,7 +342,6 @@ static int bind_all(handle *s, sqlite3 *db)
 		else
 			sqlite3_bind_text(s->stmt, i, b->data, b->len, SQLITE_TRANSIENT);
 	}
-	return OCI_SUCCESS;
 }
 
 int OCIStmtExecute(handle *svc, handle *s, handle *err, uint32_t iters, uint32_t rowoff, void *in, void *out, uint32_t mode)
@@ -351,12 +349,11 @@ int OCIStmtExecute(handle *svc, handle *s, handle *err, uint32_t iters, uint32_t
 	sqlite3 *db = svc->server ? svc->server->db : NULL;
 	int rc;
 	finish(s);
-	s->error = err;
 	if (!db)
 		return fail(err, 3114, "not connected");
 	if (sqlite3_prepare_v2(db, s->sql, -1, &s->stmt, NULL) != SQLITE_OK)
 		return fail_db(err, db);
-	bind_all(s, db);
+	bind_all(s);
 	if (mode & 0x10) /* describe only */
 		return OCI_SUCCESS;
 	rc = sqlite3_step(s->stmt);

@@ -233,7 +233,7 @@ class Session(threading.Thread):
         reader = Reader(payload)
         reader.skip_headers()
         length = reader.unpack('H')
-        name = 10 if length == 0xFFFF and reader.unpack('H') == 10 else (reader.text(length) if length != 0xFFFF else '')
+        name = reader.unpack('H') if length == 0xFFFF else reader.text(length)
         reader.unpack('H')
         params = []
         while reader.pos < len(reader.data):
