@@ -5,7 +5,8 @@
  *
  * Served: environment and handles, sign-on (server attach, session), prepare, bind by
  * name (:name), execute, describe (type, size, scale, name), define and fetch (text,
- * numbers as text, dates), row count, statement type, transactions, error text, the
+ * numbers as text, dates), row count, statement type, transactions (a change made
+ * without OCI_COMMIT_ON_SUCCESS opens one), error text, the
  * character-set conversions (UTF-8) and the NLS separators. Nothing else.
  *
  *     gcc -shared -fPIC -o libclntsh.so oci.c -lsqlite3
@@ -356,6 +357,9 @@ int OCIStmtExecute(handle *svc, handle *s, handle *err, uint32_t iters, uint32_t
 	bind_all(s);
 	if (mode & 0x10) /* describe only */
 		return OCI_SUCCESS;
+	/* as in Oracle, a change made without OCI_COMMIT_ON_SUCCESS opens a transaction that waits for commit */
+	if (!(mode & 0x20) && !sqlite3_stmt_readonly(s->stmt) && sqlite3_get_autocommit(db))
+		sqlite3_exec(db, "BEGIN", NULL, NULL, NULL);
 	rc = sqlite3_step(s->stmt);
 	if (rc == SQLITE_ROW) {
 		s->pending = 1;

@@ -65,6 +65,7 @@ namespace Ixrario.Tests
             {
                 db.Open();
                 Assert.Contains("no_such_table", Assert.Throws<SqlException>(() => db.Execute("SELECT * FROM no_such_table")).Message);
+                Assert.Throws<SqlException>(() => new Mssql(ConnString.Replace("14330", "14339") + ";Connect Timeout=1").Open());
             }
         }
 

@@ -60,6 +60,9 @@ namespace Ixrario.Tests
                 Assert.Equal(42, db.SelectCell("{call pg_temp.twice(?)}", true, n));
                 Assert.Equal(42, db.SelectRow("{call pg_temp.twice(?)}", true, n)[0]);
                 Assert.True(db.Exists("{call pg_temp.twice(?)}", true, n));
+                IDbDataParameter r = db.CreateParameter("r", DbType.Int32, ParameterDirection.ReturnValue);
+                db.Execute("{? = call pg_temp.twice(?)}", true, r, n, null);
+                Assert.Equal(42, r.Value);
             }
         }
 
@@ -86,6 +89,14 @@ namespace Ixrario.Tests
             Assert.Contains("DbProvider", Settings.RunWith(OpenFromSettings, "DbConnectionString", "x"));
         }
 
+        [Fact]
+        public void FailureToOpenReachesTheCaller()
+        {
+            string wrong = ConnString.Replace("Pwd=ixrario", "Pwd=wrong");
+            Assert.Throws<OdbcException>(() => new DbFactory(ConnectionType.Odbc, wrong));
+            Assert.Throws<OdbcException>(() => new Odbc(wrong).Open());
+        }
+
         static void OpenFromSettings()
         {
             try { new DbFactory(); }
@@ -102,6 +113,10 @@ namespace Ixrario.Tests
                 Assert.False(other.IsOpen);
                 other.Open();
                 db.Execute("CREATE TEMP TABLE tag (id int, name varchar(10))");
+                db.Execute("CREATE FUNCTION pg_temp.twice(n int) RETURNS int AS 'SELECT n * 2' LANGUAGE sql");
+                OdbcParameter twice = db.CreateParameter("r", OdbcType.Int, ParameterDirection.ReturnValue);
+                db.Execute("{? = call pg_temp.twice(?)}", true, twice, db.CreateParameter("n", OdbcType.Int, 4, 21), null);
+                Assert.Equal(42, twice.Value);
                 db.BeginTrans();
                 db.Execute("INSERT INTO tag VALUES (?, ?)", db.CreateParameter("id", OdbcType.Int, 4, 7), db.CreateParameter("name", OdbcType.VarChar, 10, "new"));
                 db.CommitTrans();

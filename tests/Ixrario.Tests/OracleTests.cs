@@ -32,12 +32,14 @@ namespace Ixrario.Tests
                 db.BeginTrans();
                 db.Execute("DELETE FROM ora_item");
                 db.RollbackTrans();
+                db.Execute("INSERT INTO ora_item (id) VALUES (3)");
+                Assert.True(Committed("SELECT id FROM ora_item WHERE id = 3"));
                 OracleParameter id = db.CreateParameter("id", OracleType.Int32);
                 id.Value = 1;
                 Assert.Equal(new object[] { 1m, "pen", 1.25m, new System.DateTime(2024, 3, 5, 9, 7, 2) },
                     db.SelectRow("SELECT * FROM ora_item WHERE id = :id", id).ItemArray);
                 Assert.Equal("ink", db.SelectCell(db.CreateCmd("SELECT name FROM ora_item WHERE id = 2")));
-                Assert.Equal(2, db.SelectTable("SELECT id FROM ora_item").Rows.Count);
+                Assert.Equal(3, db.SelectTable("SELECT id FROM ora_item").Rows.Count);
                 Assert.True(db.Exists("SELECT id FROM ora_item WHERE price > 1"));
                 Assert.False(db.Exists("SELECT id FROM ora_item WHERE id = 9"));
                 Assert.Equal(System.DBNull.Value, db.CreateDataset("SELECT added FROM ora_item WHERE id = 2").Tables[0].Rows[0][0]);
@@ -49,9 +51,16 @@ namespace Ixrario.Tests
                 using (OracleDataReader r = db.CreateReader("SELECT count(*) FROM ora_item", CommandBehavior.SingleResult))
                 {
                     Assert.True(r.Read());
-                    Assert.Equal(2m, r.GetDecimal(0));
+                    Assert.Equal(3m, r.GetDecimal(0));
                 }
             }
+        }
+
+        // What another connection sees has been committed.
+        static bool Committed(string cmdText)
+        {
+            using (Oracle other = Oracle.Instance())
+                return other.Exists(cmdText);
         }
 
         [Fact]
@@ -61,6 +70,7 @@ namespace Ixrario.Tests
             {
                 db.Open();
                 Assert.Contains("no_such_table", Assert.Throws<OracleException>(() => db.Execute("SELECT * FROM no_such_table")).Message);
+                Assert.Throws<OracleException>(() => new Oracle(ConnString.Replace("oracle.db", "no/such/oracle.db")).Open());
             }
         }
 
@@ -79,9 +89,11 @@ namespace Ixrario.Tests
                 db.BeginTrans();
                 db.Execute("DELETE FROM ora_factory");
                 db.RollbackTrans();
+                db.Execute("INSERT INTO ora_factory VALUES (2, 'ink')");
+                Assert.True(Committed("SELECT id FROM ora_factory WHERE id = 2"));
                 Assert.Equal("pen", db.SelectCell("SELECT name FROM ora_factory WHERE id = :id", db.CreateParameter("id", DbType.Int32, 4, 1)));
                 Assert.Equal(1m, db.SelectRow("SELECT id FROM ora_factory")["id"]);
-                Assert.Single(db.SelectTable("SELECT * FROM ora_factory").Rows);
+                Assert.Equal(2, db.SelectTable("SELECT * FROM ora_factory").Rows.Count);
                 Assert.True(db.Exists("SELECT * FROM ora_factory"));
                 Assert.Single(db.CreateDataset("SELECT * FROM ora_factory").Tables);
                 using (IDataReader r = db.CreateReader("SELECT name FROM ora_factory", CommandBehavior.SingleRow))

@@ -55,6 +55,7 @@ namespace Ixrario.Data
             catch 
             { 
                 _connOpen = false;
+                throw;
             }
         }
         /// <summary>
@@ -97,6 +98,7 @@ namespace Ixrario.Data
             if ( _transaction != null ) 
             { 
                 _transaction.Commit();
+                _transaction = null;
             }
         }
         /// <summary>
@@ -107,6 +109,7 @@ namespace Ixrario.Data
             if (_transaction != null)
             {
                 _transaction.Rollback();
+                _transaction = null;
             }
         }
         #endregion
@@ -167,7 +170,8 @@ namespace Ixrario.Data
                 IDbDataParameter[] temp = new IDbDataParameter[parameters.Length];
                 for (int i = 0; i < parameters.Length; i++)
                 {
-                    temp[i] = ((ICloneable)parameters[i]).Clone() as IDbDataParameter;
+                    // 輸出與回傳值參數直接加入，呼叫端的參數物件才取得其值
+                    temp[i] = parameters[i] == null || parameters[i].Direction != ParameterDirection.Input ? parameters[i] : ((ICloneable)parameters[i]).Clone() as IDbDataParameter;
                 }
                 // To fix #107307#
                 // Before the modification, when use the method 'CreateCmd(...)' and passed a parameter of null, a Exception was throwed

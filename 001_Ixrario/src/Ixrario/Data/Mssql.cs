@@ -79,6 +79,7 @@ namespace Ixrario.Data
             catch
             {
                 _connOpen = false;
+                throw;
             }
         }
         /// <summary>
@@ -126,6 +127,7 @@ namespace Ixrario.Data
             if (_transaction != null)
             {
                 _transaction.Commit();
+                _transaction = null;
             }
         }
         /// <summary>
@@ -136,6 +138,7 @@ namespace Ixrario.Data
             if (_transaction != null)
             {
                 _transaction.Rollback();
+                _transaction = null;
             }
         }
         #endregion
@@ -193,7 +196,8 @@ namespace Ixrario.Data
                 SqlParameter[] temp = new SqlParameter[parameters.Length];
                 for (int i = 0; i < parameters.Length; i++)
                 {
-                    temp[i] = ((ICloneable)parameters[i]).Clone() as SqlParameter;
+                    // 輸出與回傳值參數直接加入，呼叫端的參數物件才取得其值
+                    temp[i] = parameters[i] == null || parameters[i].Direction != ParameterDirection.Input ? parameters[i] : ((ICloneable)parameters[i]).Clone() as SqlParameter;
                 }
                 // To fix #107307#
                 // Before the modification, when use the method 'CreateCmd(...)' and passed a parameter of null, a Exception was throwed

@@ -51,8 +51,7 @@ namespace Ixrario.Data
 
         public void Open()
         {
-            // Any failure to open is swallowed here. Callers must check IsOpen afterwards, because
-            // no exception reaches them and _conn may hold an unopened connection.
+            // A failure to open reaches the caller, with IsOpen left false.
             try
             {
                 if (!this.IsOpen)
@@ -68,6 +67,7 @@ namespace Ixrario.Data
             catch
             {
                 isOpen = false;
+                throw;
             }
         }
 
@@ -105,7 +105,7 @@ namespace Ixrario.Data
 
         /// <summary>
         /// This needs an open connection. Once it runs, every command made by CreateCmd is enlisted
-        /// in this transaction until Close clears it.
+        /// in this transaction until it is committed, rolled back or closed.
         /// </summary>
         public void BeginTrans()
         {
@@ -114,14 +114,14 @@ namespace Ixrario.Data
 
         public void CommitTrans()
         {
-            // Commit and rollback do nothing when no transaction was begun. The transaction object
-            // is kept afterwards, so later commands still point at it until Close.
-            if (_trans != null) _trans.Commit();
+            // Commit and rollback do nothing when no transaction was begun. The finished transaction
+            // is let go, so later commands run outside it.
+            if (_trans != null) { _trans.Commit(); _trans = null; }
         }
 
         public void RollbackTrans()
         {
-            if (_trans != null) _trans.Rollback();
+            if (_trans != null) { _trans.Rollback(); _trans = null; }
         }
 
         ///  <summary>
@@ -152,8 +152,10 @@ namespace Ixrario.Data
         }
 
         /// <summary>
-        /// Each parameter is cloned before it is added. An OdbcParameter can belong to only one
+        /// Each input parameter is cloned before it is added. An OdbcParameter can belong to only one
         /// command's collection at a time, so cloning lets the same array be reused across calls.
+        /// Output, input-output and return-value parameters are added themselves, so that they
+        /// receive their values; each then belongs to this command.
         /// Null entries, and clones that are not OdbcParameter, are skipped. A null array adds
         /// nothing.
         /// </summary>
@@ -166,7 +168,7 @@ namespace Ixrario.Data
                 OdbcParameter[] sqlParams = new OdbcParameter[parameters.Length];
                 for (int i = 0; i < parameters.Length; i++)
                 {
-                    sqlParams[i] = ((ICloneable)parameters[i]).Clone() as OdbcParameter;
+                    sqlParams[i] = parameters[i] == null || parameters[i].Direction != ParameterDirection.Input ? parameters[i] : ((ICloneable)parameters[i]).Clone() as OdbcParameter;
                 }
                 foreach (OdbcParameter sqlParam in sqlParams)
                 {
@@ -177,8 +179,8 @@ namespace Ixrario.Data
         }
 
         /// <summary>
-        /// Same cloning rule as the array overload. It lets a collection that already belongs to
-        /// another command be copied onto this one.
+        /// Every parameter is cloned, since each belongs to the given collection. It lets a
+        /// collection that already belongs to another command be copied onto this one.
         /// </summary>
         public OdbcCommand CreateCmd(string cmdText, bool isStoredProcedure, OdbcParameterCollection parameters)
         {

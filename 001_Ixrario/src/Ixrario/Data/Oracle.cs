@@ -74,6 +74,7 @@ namespace Ixrario.Data
 			catch
 			{
 				m_IsOpen = false;
+				throw;
 			}
 		}
 
@@ -128,6 +129,7 @@ namespace Ixrario.Data
 			if (this.trans != null)
 			{
 				this.trans.Commit();
+				this.trans = null;
 			}
 		}
 
@@ -140,6 +142,7 @@ namespace Ixrario.Data
 			if (this.trans != null)
 			{
 				this.trans.Rollback();
+				this.trans = null;
 			}
 		}
 		#endregion
@@ -203,7 +206,8 @@ namespace Ixrario.Data
                 OracleParameter[] ps = new OracleParameter[parameters.Length];
 				for (int i = 0; i < parameters.Length; i++)
 				{
-                    ps[i] = ((ICloneable)parameters[i]).Clone() as OracleParameter;
+					// 输出和返回值参数直接加入，调用方的参数对象才能取得其值
+                    ps[i] = parameters[i] == null || parameters[i].Direction != ParameterDirection.Input ? parameters[i] : ((ICloneable)parameters[i]).Clone() as OracleParameter;
 				}
 				foreach (OracleParameter parameter in ps)
 				{
