@@ -169,7 +169,7 @@ namespace DbAccess
     }
 }
 
-namespace O6UX2nZQiC6gIt4ZG3
+namespace SqlServerHandlers
 {
     /// <summary>
     /// Converts between the general ADO.NET DbType and the SQL Server SqlDbType by letting

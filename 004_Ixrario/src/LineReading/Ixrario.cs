@@ -114,7 +114,7 @@ namespace Localization
     }
 }
 
-namespace KdL9rsLYiYDFbNLRTIl
+namespace Localization
 {
     [AttributeUsage(AttributeTargets.All)]
     internal sealed class EncodedDescriptionAttribute : System.ComponentModel.DescriptionAttribute

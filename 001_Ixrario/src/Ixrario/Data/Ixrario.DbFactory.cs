@@ -1,4 +1,4 @@
-using O6UX2nZQiC6gIt4ZG3;
+using SqlServerHandlers;
 using DbAccess;
 using Localization;
 
