@@ -34,9 +34,9 @@ namespace Ixrario.Data
         /// </summary>
         public static Odbc Instance()
         {
-            Odbc mdq = new Odbc();
-            mdq.Open();
-            return mdq;
+            Odbc odbc = new Odbc();
+            odbc.Open();
+            return odbc;
         }
 
 
