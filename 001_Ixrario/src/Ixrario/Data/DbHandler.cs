@@ -521,9 +521,9 @@ namespace Ixrario.Data
         {
             using (DataTable t = SelectTable(cmd))
             {
-                if ((t != null))
+                if (t != null)
                 {
-                    if ((t.Rows.Count > 0))
+                    if (t.Rows.Count > 0)
                     {
                         return true;
                     }
@@ -729,9 +729,9 @@ namespace Ixrario.Data
         {
             using (DataTable t = SelectTable(cmd))
             {
-                if ((t != null))
+                if (t != null)
                 {
-                    if ((t.Rows.Count > 0))
+                    if (t.Rows.Count > 0)
                     {
                         return t.Rows[0];
                     }
